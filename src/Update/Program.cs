@@ -9,7 +9,7 @@ namespace Update
 {
     public static class GlobalVariables
     {
-        public static readonly string RepoUrl = "https://github.com/EvdaRo-LLC/BelrerelHUB/raw/main/";
+        public static readonly string RepoUrl = Environment.GetEnvironmentVariable("UPDATE_REPO_URL") ?? "https://github.com/EvdaRo-LLC/BelrerelHUB/raw/main/";
 
         public static readonly string AppFolderBase = CrossPlatformFileSystem.GetPath(FolderName.Documents, "EvdaRo LLC") + "/";
         public static readonly string AppFolderMain = AppFolderBase + "BelrerelHUB/";
