@@ -49,6 +49,7 @@ namespace Update
                     continue;
                 }
 
+                Directory.CreateDirectory(Path.GetDirectoryName(TargetPath));
                 GlobalVariables.FileDownloader.DownloadFile(GlobalVariables.RepoUrl + FilesToDownload[i], TargetPath);
             }
 

@@ -19,14 +19,21 @@ namespace Update.Tests
             string Root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string Repo = Path.Combine(Root, "repo");
             string[] Written = { GlobalVariables.AppFolderMain + AppExe, GlobalVariables.AppFolderMain + "Notes.txt", GlobalVariables.AppFolderBase + "Outside.txt" };
+            string SubFolder = GlobalVariables.AppFolderMain + "Sub";
             Directory.CreateDirectory(Repo);
             try
             {
                 Array.ForEach(Written, File.Delete);
+                if (Directory.Exists(SubFolder))
+                {
+                    Directory.Delete(SubFolder, true);
+                }
+                Directory.CreateDirectory(Path.Combine(Repo, "Sub"));
+                File.WriteAllText(Path.Combine(Repo, "Sub", "Notes.txt"), "sub notes");
                 File.Copy(AppExePath, Path.Combine(Repo, AppExe));
                 File.WriteAllText(Path.Combine(Repo, "Notes.txt"), "notes");
                 File.WriteAllText(Path.Combine(Root, "Outside.txt"), "outside");
-                File.WriteAllText(Path.Combine(Repo, "Files.list"), AppExe + "\nNotes.txt\n\n../Outside.txt\n");
+                File.WriteAllText(Path.Combine(Repo, "Files.list"), AppExe + "\nNotes.txt\nSub/Notes.txt\n\n../Outside.txt\n");
 
                 string Sleeper = Path.Combine(Root, Path.GetFileNameWithoutExtension(AppExe));
                 File.Copy("/bin/sleep", Sleeper);
@@ -49,11 +56,16 @@ namespace Update.Tests
                 }
                 Assert.Equal(File.ReadAllBytes(AppExePath), File.ReadAllBytes(Written[0]));
                 Assert.Equal("notes", File.ReadAllText(Written[1]));
+                Assert.Equal("sub notes", File.ReadAllText(SubFolder + "/Notes.txt"));
                 Assert.False(File.Exists(Written[2]));
             }
             finally
             {
                 Array.ForEach(Written, File.Delete);
+                if (Directory.Exists(SubFolder))
+                {
+                    Directory.Delete(SubFolder, true);
+                }
                 Directory.Delete(Root, true);
             }
         }

@@ -34,10 +34,10 @@ namespace EvdaRo.SharpPlus.FileSystem
         internal static readonly Dictionary<FolderName, CrossPlatformFolder> Folders
             = new Dictionary<FolderName, CrossPlatformFolder>
             {
-                { FolderName.Desktop, new CrossPlatformFolder(){Windows = "C:/Users/" + Environment.UserName + "/Desktop", MacOS = "/Users/" + Environment.UserName + "/Desktop", Linux = "/home/" + Environment.UserName + "/Desktop"} },
+                { FolderName.Desktop, new CrossPlatformFolder(){Windows = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), MacOS = "/Users/" + Environment.UserName + "/Desktop", Linux = "/home/" + Environment.UserName + "/Desktop"} },
                 { FolderName.ProgramFiles, new CrossPlatformFolder(){Windows = "C:/Program Files", MacOS = "/Applications", Linux = "/bin"} },
-                { FolderName.Documents, new CrossPlatformFolder(){Windows = "C:/Users/" + Environment.UserName + "/Documents", MacOS = "/Users/" + Environment.UserName + "/Documents", Linux = "/home/" + Environment.UserName + "/Documents"} },
-                { FolderName.Home, new CrossPlatformFolder(){Windows = "C:/Users/" + Environment.UserName, MacOS = "/Users/" + Environment.UserName, Linux = "/home/" + Environment.UserName} }
+                { FolderName.Documents, new CrossPlatformFolder(){Windows = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), MacOS = "/Users/" + Environment.UserName + "/Documents", Linux = "/home/" + Environment.UserName + "/Documents"} },
+                { FolderName.Home, new CrossPlatformFolder(){Windows = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), MacOS = "/Users/" + Environment.UserName, Linux = "/home/" + Environment.UserName} }
             };
 
     }
